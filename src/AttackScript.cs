@@ -25,8 +25,6 @@ public class AttackScript : MonoBehaviour
 		isDead = 0;
 		totalTime = 8;
 		Speed = 3;
-		// targetPos is only set here, so distance in Update is measured to where the player stood
-		// at spawn, not where the player is now.
 		targetPos = GameObject.FindGameObjectWithTag("Player").transform.position;
 		distance = Vector3.Distance(transform.position, targetPos);
 	}
@@ -34,6 +32,7 @@ public class AttackScript : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
+		targetPos = GameObject.FindGameObjectWithTag("Player").transform.position;
 		distance = Vector3.Distance(this.transform.position,targetPos);
 			  if(isDead == 0)
 			  { 
