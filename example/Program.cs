@@ -24,9 +24,6 @@ public static class Program
 	public static void Command(string command)
 	{
 		var words = command.Split(' ', '=');
-		var button = Engine.objects.SelectMany(o => o.GetComponents<MonoBehaviour>())
-			.Select(s => (script: s, method: s.GetType().GetMethod(command, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes)))
-			.FirstOrDefault(b => b.method != null);
 		if (Engine.scenes.ContainsKey(command))
 		{
 			Application.LoadLevel(command);
@@ -45,13 +42,25 @@ public static class Program
 			var hit = new RaycastHit { collider = body.GetComponent<Collider>(), point = body.transform.position };
 			body.OnHit(hit, new AS_Bullet());
 		}
-		else if (button.method != null)
+		else
+		{
+			Press(command);
+		}
+	}
+
+	// A button calls the public method of that name on the loaded scene's script.
+	static void Press(string name)
+	{
+		var button = Engine.objects.SelectMany(o => o.GetComponents<MonoBehaviour>())
+			.Select(s => (script: s, method: s.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes)))
+			.FirstOrDefault(b => b.method != null);
+		if (button.method != null)
 		{
 			button.method.Invoke(button.script, null);
 		}
 		else
 		{
-			Console.WriteLine("No button, scene or object named " + command);
+			Console.WriteLine("No button, scene or object named " + name);
 		}
 	}
 
