@@ -78,8 +78,9 @@ public class AttackScript : MonoBehaviour
 				 else
 				 {
 				 	// Within 8 units the bar loses one unit of width every frame, so the drain
-				 	// rate follows the frame rate.
-				 	GameObject.FindGameObjectWithTag("HealthBar").GetComponent<UISprite>().width--;
+				 	// rate follows the frame rate; the bar holds while the game is paused.
+				 	if(Time.timeScale > 0)
+				 		GameObject.FindGameObjectWithTag("HealthBar").GetComponent<UISprite>().width--;
 					if(!GetComponent<Animation>().IsPlaying("Attack"))
 					{
 				    	GetComponent<Animation>().CrossFade("Attack");

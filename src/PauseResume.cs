@@ -44,7 +44,7 @@ public class PauseResume : MonoBehaviour
 		else if(isPause)
 		{
 			// Update only ever sets the time scale to 0, so resume and the scene loads must
-			// restore it to 1.
+			// restore it to 1 and clear isPause.
 			Time.timeScale = 0;
 			pausePanel.SetActive(true);
 			mainPanel.SetActive(false);
@@ -69,12 +69,14 @@ public class PauseResume : MonoBehaviour
 	{
 		// The time scale carries over into the next scene, so it is reset before loading.
 		Time.timeScale = 1;
+		isPause = false;
 		StartCoroutine("Load", "Menu" );
 	}
 	
 	public void restart ()
 	{
 		Time.timeScale = 1;
+		isPause = false;
 		StartCoroutine("Load", Application.loadedLevelName );
 	}
 	

@@ -179,6 +179,7 @@ public class GameTests
 		Assert.Equal(1, Time.timeScale);
 		Engine.Frame();
 		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -202,6 +203,11 @@ public class GameTests
 		var width = HealthBar;
 		Engine.Frame();
 		Assert.Equal(width - 1, HealthBar);
+		Do("pause");
+		width = HealthBar;
+		Engine.Run(1);
+		Assert.Equal(width, HealthBar);
+		Do("resume");
 		Assert.Equal("Walk", Playing("Animal2"));
 		Do("shoot Animal1");
 		Assert.Equal("Death", Playing("Animal1"));
