@@ -25,7 +25,7 @@ public class NightLevelSelection : MonoBehaviour {
 	#region Predefined Methods
 	void Start () {
 		// Stops the device screen from dimming while this menu is open.
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;	
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;	
 	}
 	/// <summary>
 	/// Runs every frame, so progress saved elsewhere shows up without reopening the screen. If
